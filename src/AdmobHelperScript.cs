@@ -24,8 +24,8 @@ public class AdmobHelperScript : MonoBehaviour
         // Initialize the Google Mobile Ads SDK
         MobileAds.Initialize(AdsIds.AdmobAppid);
         DontDestroyOnLoad(gameObject);
-        // This call does not set isBannerShown; only the BannerXX methods set it.
-        InitBannerBottomCenter();
+        // Put up through BannerBC, which flags it, so HideBanner and BannerXX can take it away.
+        BannerBC();
     }
     void Start()
     {

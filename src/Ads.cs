@@ -22,6 +22,7 @@ public class Ads : MonoBehaviour
         // Passing the component keeps its whole GameObject across scene loads.
         DontDestroyOnLoad(this);
         Screen.sleepTimeout = SleepTimeout.NeverSleep;
+        Advertisement.Initialize(AdsIds.GetUnityAdUnitId(), isTest);
     }
 
     #region InterstitialAds
