@@ -289,8 +289,8 @@ public class AdmobHelperScript : MonoBehaviour
     {
         if (instance.isBannerShown)
         {
-            bannerView.Destroy();
             bannerView.Hide();
+            bannerView.Destroy();
             instance.isBannerShown = false;
         }
     }
@@ -363,8 +363,8 @@ public class AdmobHelperScript : MonoBehaviour
     }
     public void ShowRewardBasedVideo()
     {
-        // Unlike showInterstitial, this neither checks readiness nor requests a new video
-        // afterwards.
+        // Unlike showInterstitial, this does not check readiness; the next video is loaded when
+        // this one closes.
         rewardBasedVideo.Show();
     }
 
@@ -392,6 +392,9 @@ public class AdmobHelperScript : MonoBehaviour
 
     void _interstitial_OnAdClosed(object sender, EventArgs e)
     {
+        // showInterstitial replaces interstitial at once, so the closed ad is released through
+        // sender.
+        ((InterstitialAd)sender).Destroy();
     }
 
     void _interstitial_OnAdFailedToLoad(object sender, AdFailedToLoadEventArgs e)
@@ -416,6 +419,9 @@ public class AdmobHelperScript : MonoBehaviour
 
     public void HandleRewardBasedVideoClosed(object sender, EventArgs args)
     {
+        // A shown video is spent, so the next one is loaded here.
+        AdRequest request = new AdRequest.Builder().Build();
+        this.rewardBasedVideo.LoadAd(request, AdsIds.GetAdmobRewardAdUnitId());
     }
 
     public void HandleRewardBasedVideoRewarded(object sender, Reward args)

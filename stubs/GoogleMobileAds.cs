@@ -140,6 +140,11 @@ namespace GoogleMobileAds.Api
                 Close();
             }
         }
+
+        public void Destroy()
+        {
+            Console.WriteLine("Mobile Ads: interstitial " + adUnitId + " destroyed");
+        }
     }
 
     public class RewardBasedVideoAd : Ad

@@ -72,8 +72,8 @@ public class GameTests
         console.GetStringBuilder().Clear();
         admob.gameObject.SendMessage(method);
         Assert.Equal(new[] {
-            "Mobile Ads: Bottom banner destroyed",
             "Mobile Ads: Bottom banner hidden",
+            "Mobile Ads: Bottom banner destroyed",
             "Mobile Ads: " + position + " banner shown" }, Lines());
         Assert.True(admob.isBannerShown);
     }
@@ -84,7 +84,7 @@ public class GameTests
         AdmobHelperScript admob = Started<AdmobHelperScript>("Admob");
         console.GetStringBuilder().Clear();
         admob.HideBanner();
-        Assert.Equal(new[] { "Mobile Ads: Bottom banner destroyed", "Mobile Ads: Bottom banner hidden" }, Lines());
+        Assert.Equal(new[] { "Mobile Ads: Bottom banner hidden", "Mobile Ads: Bottom banner destroyed" }, Lines());
         Assert.False(admob.isBannerShown);
         console.GetStringBuilder().Clear();
         admob.HideBanner();
@@ -121,9 +121,12 @@ public class GameTests
     }
 
     [Fact]
-    public void RewardedVideoPlaysThePreloadedVideo()
+    public void RewardedVideoPlaysThePreloadedVideoAndTheNextOneToo()
     {
         AdmobHelperScript admob = Started<AdmobHelperScript>("Admob");
+        admob.ShowRewardBasedVideo();
+        Assert.Contains("Mobile Ads: rewarded video " + AdsIds.GetAdmobRewardAdUnitId() + " played", Lines());
+        console.GetStringBuilder().Clear();
         admob.ShowRewardBasedVideo();
         Assert.Contains("Mobile Ads: rewarded video " + AdsIds.GetAdmobRewardAdUnitId() + " played", Lines());
     }
