@@ -36,10 +36,7 @@ public class AdsIds : MonoBehaviour
     /// </summary>
     public static string GetUnityAdUnitId()
     {
-
-		// Copies the current static value, so a value changed at runtime applies to the next call.
-		var AdIdAndroid = UnityAdIdAndroid;
-		return AdIdAndroid;
+		return UnityAdIdAndroid;
     }
 
     /// <summary>
@@ -47,10 +44,7 @@ public class AdsIds : MonoBehaviour
     /// </summary>
     public static string getAdmobBannerAdUnitId()
     {
-        {
-			var AdBannerIdAndroid = AdmobBannerIdAndroid;
-			return AdBannerIdAndroid;
-        }
+		return AdmobBannerIdAndroid;
     }
 
     /// <summary>
@@ -58,8 +52,7 @@ public class AdsIds : MonoBehaviour
     /// </summary>
     public static string GetAdmobInterstitailAdUnitId()
     {
-		var InterstitialIdAndroid = AdmobInterstitialIdAndroid;
-		return InterstitialIdAndroid;
+		return AdmobInterstitialIdAndroid;
     }
 
     /// <summary>
@@ -67,7 +60,6 @@ public class AdsIds : MonoBehaviour
     /// </summary>
     public static string GetAdmobRewardAdUnitId()
     {
-        var VideoIdAndroid = AdmobRewardVideoIdAndroid;
-		return VideoIdAndroid;
+		return AdmobRewardVideoIdAndroid;
     }
 }
