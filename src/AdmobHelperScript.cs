@@ -69,8 +69,7 @@ public class AdmobHelperScript : MonoBehaviour
         // Handlers are attached before LoadAd so the load and fail callbacks of this view are not
         // missed.
         registerBannerEvents();
-        AdRequest.Builder requestBuilder = new AdRequest.Builder();
-        AdRequest request = requestBuilder.Build();
+        AdRequest request = new AdRequest.Builder().Build();
         bannerView.LoadAd(request);
         bannerView.Show();
     }
@@ -82,8 +81,7 @@ public class AdmobHelperScript : MonoBehaviour
         string adUnitId = AdsIds.getAdmobBannerAdUnitId();
         bannerView = new BannerView(adUnitId, bannerAdSize, AdPosition.TopRight);
         registerBannerEvents();
-        AdRequest.Builder requestBuilder = new AdRequest.Builder();
-        AdRequest request = requestBuilder.Build();
+        AdRequest request = new AdRequest.Builder().Build();
         bannerView.LoadAd(request);
         bannerView.Show();
     }
@@ -97,8 +95,7 @@ public class AdmobHelperScript : MonoBehaviour
         string adUnitId = AdsIds.getAdmobBannerAdUnitId();
         bannerView = new BannerView(adUnitId, bannerAdSize, AdPosition.Top);
         registerBannerEvents();
-        AdRequest.Builder requestBuilder = new AdRequest.Builder();
-        AdRequest request = requestBuilder.Build();
+        AdRequest request = new AdRequest.Builder().Build();
         bannerView.LoadAd(request);
         bannerView.Show();
     }
@@ -110,8 +107,7 @@ public class AdmobHelperScript : MonoBehaviour
     {
         string adUnitId = AdsIds.getAdmobBannerAdUnitId();
         bannerView = new BannerView(adUnitId, bannerAdSize, AdPosition.BottomLeft);
-        AdRequest.Builder requestBuilder = new AdRequest.Builder();
-        AdRequest request = requestBuilder.Build();
+        AdRequest request = new AdRequest.Builder().Build();
         // Here the handlers are attached after the request is built; only being before LoadAd
         // matters.
         registerBannerEvents();
@@ -143,9 +139,7 @@ public class AdmobHelperScript : MonoBehaviour
         bannerView = new BannerView(adUnitId, bannerAdSize, AdPosition.Bottom);
         registerBannerEvents();
 
-        AdRequest.Builder requestBuilder = new AdRequest.Builder();
-
-        AdRequest request = requestBuilder.Build();
+        AdRequest request = new AdRequest.Builder().Build();
 
 
         bannerView.LoadAd(request);
@@ -311,8 +305,7 @@ public class AdmobHelperScript : MonoBehaviour
         string adUnitId = AdsIds.GetAdmobInterstitailAdUnitId();
         // Initialize an InterstitialAd.
         this.interstitial = new InterstitialAd(adUnitId);
-        AdRequest.Builder requestBuilder = new AdRequest.Builder();
-        AdRequest request = requestBuilder.Build();
+        AdRequest request = new AdRequest.Builder().Build();
         // Load the interstitial with the request.
         this.interstitial.LoadAd(request);
 
@@ -354,9 +347,7 @@ public class AdmobHelperScript : MonoBehaviour
         // Called when the ad click caused the user to leave the application.
         this.rewardBasedVideo.OnAdLeavingApplication += this.HandleRewardBasedVideoLeftApplication;
 
-        AdRequest.Builder requestBuilder = new AdRequest.Builder();
-
-        AdRequest request = requestBuilder.Build();
+        AdRequest request = new AdRequest.Builder().Build();
 
         this.rewardBasedVideo.LoadAd(request, adUnitId);
 
