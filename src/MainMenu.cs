@@ -61,7 +61,7 @@ public class MainMenu : MonoBehaviour
 			case ShowResult.Finished:
 				Fabric.Answers.Answers.LogCustom("RewardedShown");
 				// Only a finished ad pays 50 coins; skipped or failed shows add nothing.
-				PlayerPrefs.SetInt("AvlblCoins", PlayerPrefs.GetInt("AvlblCoins") + (50));
+				PlayerPrefs.SetInt("AvlblCoins", PlayerPrefs.GetInt("AvlblCoins") + 50);
 				break;
 			case ShowResult.Skipped:
 				break;
